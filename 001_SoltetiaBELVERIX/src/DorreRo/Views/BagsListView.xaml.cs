@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Soltetia.BELVERIX.DorreRo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BagsListView : ContentPage
+    {
+        public BagsListView()
+        {
+            InitializeComponent();
+        }
+    }
+}
