@@ -59,7 +59,7 @@ namespace Soltetia.BELVERIX.MessageHandler {
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        public void RaisePropertyChanged(string propName) {
+        public void RaisePropertyChanged(string propName = null) {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propName));
         }
 
@@ -314,5 +314,14 @@ namespace Soltetia.BELVERIX.MessageHandler {
                 this.UpdateVersionField = value;
             }
         }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<int> SeqNr { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<float> WeightKg { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SubType { get; set; }
     }
 }

@@ -37,7 +37,7 @@ namespace Soltetia.BELVERIX.MessageHandler {
         
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        public void RaisePropertyChangedEvent(string prop) {
+        public void RaisePropertyChangedEvent(string prop = null) {
             if (this.PropertyChanged != null) {
                 this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(prop));
             }
@@ -81,6 +81,7 @@ namespace Soltetia.BELVERIX.MessageHandler {
             other.State = State;
             other.ULDNr = ULDNr;
             other.UpdateVersion = UpdateVersion;
+            other.TrackingPoint = TrackingPoint;
         }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
@@ -222,5 +223,8 @@ namespace Soltetia.BELVERIX.MessageHandler {
                 this.UpdateVersionField = value;
             }
         }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TrackingPoint { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace Soltetia.BELVERIX.DorreRo.Converters
                 {
                     return Color.Gray;
                 }
-                else if (tag.State == BagStateEnum.__Init)
+                else if (tag.State == BagStateEnum.None)
                 {
                     return Color.LightGray;
                 }

@@ -22,5 +22,20 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
     }
 
+    /// <summary>
+    /// The server refused the session (a wrong password, or a token it no longer knows); the user
+    /// must log in again.
+    /// </summary>
+    public class AuthenticationException : Exception
+    {
+        public AuthenticationException(string message) : base(message) { }
+    }
 
+    /// <summary>
+    /// The server refused the arguments of a call; the session stays.
+    /// </summary>
+    public class ClientArgsException : Exception
+    {
+        public ClientArgsException(string message) : base(message) { }
+    }
 }

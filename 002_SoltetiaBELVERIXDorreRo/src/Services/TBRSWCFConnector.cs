@@ -10,6 +10,8 @@ using Soltetia.BELVERIX.DataLayer;
 using Soltetia.BELVERIX.MessageHandler;
 using Soltetia.BELVERIX.DorreRo.Helpers;
 using Soltetia.BELVERIX.DorreRo.Models;
+using Scanning;
+using Scanning.ScannerService;
 
 namespace Soltetia.BELVERIX.DorreRo.Services
 {

@@ -44,13 +44,11 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         {
             get
             {
-                // A new command is created on every read. allowsMultipleExecutions false stops a
-                // double tap from saving twice while the first save is running.
+                // A new command is created on every read.
                 return new AsyncCommand(
                     async () => await SaveAsync(),
                     (o) => CanSave(),
-                    (ex) => HandleError(ex),
-                    allowsMultipleExecutions: false);
+                    (ex) => HandleError(ex));
             }
         }
 
@@ -64,8 +62,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 return new AsyncCommand(
                     async () => await CoreMethods.PopPageModel(false, true),
                     (obj) => true,
-                    (ex) => HandleError(ex),
-                    allowsMultipleExecutions: false);
+                    (ex) => HandleError(ex));
             }
         }
 

@@ -138,8 +138,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                          await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strDefineLoadLocations, AppResources.strCancelButton);
                  },
                  (nothing) => !BELVERIXScannerService.IsTrackingEnabled || CurrentTrackingPoint != null,
-                 (ex) => HandleError(ex),
-                 allowsMultipleExecutions: false);
+                 (ex) => HandleError(ex));
 
             UnloadCommand = new AsyncCommand(
                  async () =>
@@ -154,8 +153,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                          await CoreMethods.PushPageModel<UnloadBagsViewModel>("test", false, true);
                  },
                  (nothing) => !BELVERIXScannerService.IsTrackingEnabled || CurrentTrackingPoint != null,
-                 (ex) => HandleError(ex),
-                 allowsMultipleExecutions: false);
+                 (ex) => HandleError(ex));
 
             ShowBagsListCommand = new AsyncCommand(
                  async () =>
@@ -164,8 +162,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
 
                  },
                  (nothing) => true,
-                 (ex) => HandleError(ex),
-                 allowsMultipleExecutions: false);
+                 (ex) => HandleError(ex));
 
 
 

@@ -9,7 +9,6 @@ using Xamarin.Essentials;
 using Soltetia.BELVERIX.DorreRo;
 using Soltetia.BELVERIX.DorreRo.Services;
 using Soltetia.BELVERIX.DorreRo.Models;
-using Soltetia.BELVERIX.DorreRo.Controls;
 using Soltetia.BELVERIX.MessageHandler;
 using Soltetia.BELVERIX.DataLayer;
 using System.ComponentModel;
@@ -148,7 +147,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                     // The app pops to root before clearing the active flight, so no flight page
                     // stays open on a flight that no longer exists.
                     await CoreMethods.PopToRoot(false);
-                    await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None);
+                    await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None, false);
                     await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strActiveFlightDeleted, AppResources.strOkButton);
                 }
             }
@@ -167,7 +166,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 if (Interlocked.Increment(ref _InHandleActiveFlightClosed) == 1)
                 {
                     await CoreMethods.PopToRoot(false);
-                    await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None);
+                    await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None, false);
                     await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strActiveFlightClosed, AppResources.strOkButton);
                 }
             }

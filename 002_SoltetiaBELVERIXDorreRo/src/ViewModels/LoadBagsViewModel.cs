@@ -10,7 +10,6 @@ using Soltetia.BELVERIX.DorreRo.Models;
 using Soltetia.BELVERIX.DorreRo.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Soltetia.BELVERIX.DorreRo.Controls;
 using Soltetia.BELVERIX.MessageHandler;
 using Soltetia.BELVERIX.DataLayer;
 using System.Threading;
@@ -388,7 +387,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 || r.Result == ProcessTagResultEnum.ConfirmLoadLocation);
                 // Only these results count as success. Their text is formatted with the scanned
                 // value, while error texts are shown as they are.
-                if (r.Result == ProcessTagResultEnum.No
+                if (r.Result == ProcessTagResultEnum.OkToLoad
                     || r.Result == ProcessTagResultEnum.OkMovedLocation
                     || r.Result == ProcessTagResultEnum.OkToUnload)
                 {

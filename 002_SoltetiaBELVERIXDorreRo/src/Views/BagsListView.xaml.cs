@@ -1,5 +1,3 @@
-using Soltetia.BELVERIX.BELVERIXScannerService;
-using Soltetia.BELVERIX.DorreRo.Controls;
 using Soltetia.BELVERIX.DorreRo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
