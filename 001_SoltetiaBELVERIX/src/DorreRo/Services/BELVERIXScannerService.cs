@@ -8,11 +8,13 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Soltetia.BELVERIX.DataLayer;
 using Soltetia.BELVERIX.MessageHandler;
 using Soltetia.BELVERIX.DorreRo.Helpers;
+using Soltetia.BELVERIX.DorreRo.Models;
 using Caliburn.Micro;
 
 namespace Soltetia.BELVERIX.DorreRo.Services
@@ -61,6 +63,16 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 return ((Uri)HostUri).ToString().Replace(ScannerServicePath, wwwServicePath);
             }
         }
+
+        public string HostAndPort { get; set; }
+        public bool LegacyServer { get; set; }
+        public bool SecureConnection { get; set; }
+        /// <summary>
+        /// Picked by Start from LegacyServer; every server call goes through it.
+        /// </summary>
+        ITBRSServerConnector Connector;
+        CancellationTokenSource RunCancellation;
+        CancellationToken RunToken => RunCancellation == null ? CancellationToken.None : RunCancellation.Token;
 
 
         private int SendUpdatesRetryCount = 0;
@@ -118,7 +130,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 // marked up while the token is cleared to force a new login.
                 if (faultex.Code.Name == "Client.Authentication")
                 {
-                    scannerService.SecurityToken = "";
+                    scannerService.IsLoggedIn = false;
                     scannerService.IsConnected = true;
                     // broadcast a general message that the server wants a login now.
                     MessagingCenter.Send<ITBRSScannerService>(scannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
@@ -126,7 +138,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 }
                 if (faultex.Code.Name == "Client.NotAuthorized")
                 {
-                    scannerService.SecurityToken = "";
+                    scannerService.IsLoggedIn = false;
                     scannerService.IsConnected = true;
                     MessagingCenter.Send<ITBRSScannerService, string>(scannerService, ITBRSScannerServiceMessages.ShowErrorMessage.ToString(), String.Format("{0}:{1}", faultex.Code.Name, faultex.Reason));
 
@@ -157,6 +169,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
             public override async Task<int> DoWork()
             {
+                // With SignalR the server pushes today's flights; only the legacy server is polled.
+                if (scannerService.LegacyServer == false)
+                    return 0;
                 try
                 {
                     scannerService.UpdateTodaysFlightList(await scannerService.GetTodaysFlightsByTypeAsync(null), true);
@@ -229,6 +244,18 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                     {
                         fex = ex;
                     }
+                    catch (AuthenticationException)
+                    {
+                        // SignalR: the token was refused, the server was reached.
+                        scannerService.IsConnected = true;
+                        MessagingCenter.Send<ITBRSScannerService>(scannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
+                        return 10 * 1000;
+                    }
+                    catch (Exception ex) when (ex is ClientArgsException || ex is Microsoft.AspNetCore.SignalR.HubException)
+                    {
+                        // SignalR: the server refused the update; handled below as a fault.
+                        fex = new FaultException(ex.Message);
+                    }
                     catch (Exception ex)
                     {
                         if (scannerService.IsConnected)
@@ -289,6 +316,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
             public override async Task<int> DoWork()
             {
+                if (scannerService.LegacyServer == false)
+                    return 0;
                 try
                 {
                     if (scannerService.IsLoggedIn)
@@ -337,6 +366,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
             public override async Task<int> DoWork()
             {
+                if (scannerService.LegacyServer == false)
+                    return 0;
                 try
                 {
                     if (scannerService.IsLoggedIn)
@@ -383,11 +414,23 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         {
             // Picking the flight that is already active does nothing, so its lists and queued work
             // items are not reset.
-            if (ActiveFlightData == null || flightdata.Id != ActiveFlightData.Id)
+            if (ActiveFlightData == null || flightdata == null || flightdata.Id != ActiveFlightData.Id)
             {
                 try
                 {
                     IsBusy = true;
+                    if (ActiveFlightData != null)
+                    {
+                        // The old flight's channel is left; a failure here must not stop the change.
+                        try
+                        {
+                            await Connector.DeactivateFlight(ActiveFlightData.Id, RunToken);
+                        }
+                        catch (Exception ex)
+                        {
+                            SysLog.Write(SysLogSeverity.Warning, "DeactivateFlight " + ex.GetType().Name + " Exception: " + ex.Message);
+                        }
+                    }
                     ActiveFlightData = flightdata;
                     FlightMode = mode;
                     // The lists are cleared so LastUpdateSeqNr goes back to 0 and the first fetch
@@ -395,9 +438,28 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                     Bags.Clear();
                     Locations.Clear();
                     RefreshFilteredBagsLists();
+                    // A null flight (closed or deleted) leaves no flight active.
+                    if (flightdata == null)
+                        return;
                     UpdateServerSettings(await GetSettingsAsync(0));
 
                     ActiveFlightData.BaggageSubTypesData = await GetBaggageSubTypesAsync(AirlineDateTimeConverter.Carrier(ActiveFlight));
+                    // The tracking points for the flight's direction; the current one is kept by Id.
+                    TrackingPoints.Clear();
+                    foreach (TrackingPointDto tp in await Connector.GetTrackingPointsAsync(RunToken))
+                    {
+                        if (flightdata.IsArrival ? tp.Arrival : tp.Departure)
+                            TrackingPoints.Add(tp);
+                    }
+                    CurrentTrackingPoint = TrackingPoints.FirstOrDefault(tp => CurrentTrackingPoint != null && tp.Id == CurrentTrackingPoint.Id);
+                    NotifyOfPropertyChange(() => IsTrackingEnabled);
+
+                    // With SignalR the server pushes the flight's bags and locations once subscribed.
+                    if (LegacyServer == false)
+                    {
+                        await Connector.ActivateFlight(flightdata.Id, RunToken);
+                        return;
+                    }
 
                     var lwi = new GetLocationsWorkItem(this);
                     // When waitForAllServerData is true, the first fetch runs inline, and the item
@@ -423,21 +485,32 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             DeviceName = IoC.Get<IDeviceInfo>().GetDeviceName();
             DeviceId = IoC.Get<IDeviceInfo>().GetDeviceId("BRSScanner");
             DeviceOEMInfo = IoC.Get<IDeviceInfo>().GetDeviceOEMInfo();
+            // The SignalR connector resumes the session of the user saved at the last login.
+            CurrentUser = Soltetia.BELVERIX.DorreRo.Helpers.Settings.Current.CurrentUser;
 
             pMsgQueue = new PersistentMessageQueue<BELVERIXBagData>(QueueRootDir, QMax);
             await pMsgQueue.Initialize();
 
-            WorkItems.Queue(WorkPriorities.TodaysFlight, new GetTodaysFlightsWorkItem(this), true);
-            WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem( this)  , true);
+            // https when SecureConnection is set; SignalR at scheme://HostAndPort, the legacy SOAP
+            // service at scheme://host:port + ScannerServicePath (the HostUri setter).
+            var cancellation = RunCancellation = new CancellationTokenSource();
+            Uri serverUri = new Uri(String.Format("{0}://{1}", SecureConnection ? "https" : "http", HostAndPort));
+            HostUri = serverUri;
+            Connector = LegacyServer ? (ITBRSServerConnector)new TBRSWCFConnector(this)
+                : new BELVERIXSignalRConnector(new AutoMapper.MapperConfiguration(cfg => cfg.AddProfile<MapperProfile>()).CreateMapper(), this);
+            Task connectorRun = Connector.RunAsync(LegacyServer ? HostUri : serverUri, cancellation.Token);
+
+            WorkItems.Queue(WorkPriorities.TodaysFlight, new GetTodaysFlightsWorkItem(this), true, 0);
+            WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem( this)  , true, 0);
 
             IsRunning = true;
-            while (this.IsRunning)
+            while (this.IsRunning && cancellation.IsCancellationRequested == false)
             {
                 try
                 {
                     // This waits up to 1000 ms for due work, so IsRunning is checked at least once
                     // a second and Stop takes effect within that time.
-                    PriorityQueue<ScannerWorkItem>.QueueItem qi = await WorkItems.Dequeue( 1000);
+                    PriorityQueue<ScannerWorkItem>.QueueItem qi = await WorkItems.Dequeue( 1000, cancellation.Token);
                     if (qi != null)
                     {
                         int t = 0;
@@ -470,11 +543,21 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                     // Ignore it
                 }
             }
+            try
+            {
+                await connectorRun;
+            }
+            catch (OperationCanceledException)
+            {
+                // Stop cancelled the connector.
+            }
         }
 
-        public void Stop()
+        public Task Stop()
         {
             IsRunning = false;
+            RunCancellation?.Cancel();
+            return Task.CompletedTask;
         }
 
 
@@ -533,21 +616,13 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             {
                 return _IsConnected;
             }
-            private set
+            set
             {
                 if (value != _IsConnected)
                 {
                     _IsConnected = value;
                     NotifyOfPropertyChange("IsConnected");
                 }
-            }
-        }
-
-        public bool IsLoggedIn
-        {
-            get
-            {
-                return (String.IsNullOrEmpty(SecurityToken) == false);
             }
         }
 
@@ -558,7 +633,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             {
                 return _IsBusy;
             }
-            protected set
+            set
             {
                 if (value != _IsBusy)
                 {
@@ -568,20 +643,22 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
         }
 
-        string _SecurityToken = "";
+        bool _IsLoggedIn;
         private Dictionary<string, bool> InternalSecuritySettings = new Dictionary<string, bool>();
-        public string SecurityToken
+        /// <summary>
+        /// The token itself stays in the connector; this only says whether it is held.
+        /// </summary>
+        public bool IsLoggedIn
         {
             get
             {
-                return _SecurityToken;
+                return _IsLoggedIn;
             }
-            protected set
+            set
             {
-                if (value != _SecurityToken)
+                if (value != _IsLoggedIn)
                 {
-                    _SecurityToken = value;
-                    NotifyOfPropertyChange("SecurityToken");
+                    _IsLoggedIn = value;
                     NotifyOfPropertyChange(() => IsLoggedIn);
                 }
             }
@@ -758,7 +835,14 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 return r;
             }
         }
-        protected void UpdateSecuritySettings(KeyValuePair<string,bool> [] settings)
+        public Dictionary<string, bool> SecuritySettings
+        {
+            get
+            {
+                return InternalSecuritySettings;
+            }
+        }
+        public void UpdateSecuritySettings(IEnumerable<KeyValuePair<string,bool>> settings)
         {
             InternalSecuritySettings.Clear();
             if (settings != null)
@@ -836,8 +920,26 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 return ServerSettings["ArrivalUnloadLocations"] ?? "";
             }
         }
+        public bool AlwaysAllowFreeLoadUnload
+        {
+            get
+            {
+                Boolean b;
+                Boolean.TryParse(ServerSettings["AlwaysAllowFreeLoadUnload"], out b);
+                return b;
+            }
+        }
+        public bool AlwaysAllowUnload
+        {
+            get
+            {
+                Boolean b;
+                Boolean.TryParse(ServerSettings["AlwaysAllowUnload"], out b);
+                return b;
+            }
+        }
 
-        protected void UpdateServerSettings(BELVERIXSettingData [] settings)
+        public void UpdateServerSettings(IEnumerable<BELVERIXSettingData> settings)
         {
             ServerSettings.Clear();
             // Subtype mappings are built from the settings, so they are cleared here;
@@ -857,12 +959,13 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             NotifyOfPropertyChange(() => ScanBagBeforeSelectLocation);
             NotifyOfPropertyChange(() => SeparateOnBagDestination);
             NotifyOfPropertyChange(() => ArrivalUnloadLocations);
-            
+            NotifyOfPropertyChange(() => AlwaysAllowFreeLoadUnload);
+            NotifyOfPropertyChange(() => AlwaysAllowUnload);
         }
         #endregion
 
-        ObservableCollectionWithLastUpdateSequence<BELVERIXBagData> _Bags = new ObservableCollectionWithLastUpdateSequence<BELVERIXBagData>();
-        public ObservableCollectionWithLastUpdateSequence<BELVERIXBagData> Bags
+        ObservableCollectionBELVERIXBagData _Bags = new ObservableCollectionBELVERIXBagData();
+        public ObservableCollectionBELVERIXBagData Bags
         {
             get
             {
@@ -871,8 +974,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         }
 
 
-        CollectionViewSource<BELVERIXBagData> _BagsInActiveLocationList;
-        public CollectionViewSource<BELVERIXBagData> BagsInActiveLocationList
+        CollectionViewBELVERIXBagData _BagsInActiveLocationList;
+        public CollectionViewBELVERIXBagData BagsInActiveLocationList
         {
             get
             {
@@ -880,8 +983,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
         }
 
-        CollectionViewSource<BELVERIXBagData> _BagsToUnloadList;
-        public CollectionViewSource<BELVERIXBagData> BagsToUnloadList
+        CollectionViewBELVERIXBagData _BagsToUnloadList;
+        public CollectionViewBELVERIXBagData BagsToUnloadList
         {
             get
             {
@@ -889,8 +992,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
         }
 
-        ObservableCollectionWithLastUpdateSequence<BELVERIXLocationData> _Locations = new ObservableCollectionWithLastUpdateSequence<BELVERIXLocationData>();
-        public ObservableCollectionWithLastUpdateSequence<BELVERIXLocationData> Locations
+        ObservableCollectionBELVERIXLocationData _Locations = new ObservableCollectionBELVERIXLocationData();
+        public ObservableCollectionBELVERIXLocationData Locations
         {
             get
             {
@@ -898,17 +1001,62 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
         }
 
-        ObservableCollectionWithLastUpdateSequence<BELVERIXFlightData> _TodaysFlights = new ObservableCollectionWithLastUpdateSequence<BELVERIXFlightData>();
-        public ObservableCollectionWithLastUpdateSequence<BELVERIXFlightData> TodaysFlights
+        ObservableCollectionBELVERIXFlightData _TodaysFlights = new ObservableCollectionBELVERIXFlightData();
+        public ObservableCollectionBELVERIXFlightData TodaysFlights
         {
             get
             {
                 return _TodaysFlights;
             }
         }
+
+        ObservableCollectionTrackingPointDto _TrackingPoints = new ObservableCollectionTrackingPointDto();
+        /// <summary>
+        /// Filled by ActivateFlight with the points for the flight's direction; none means no tracking.
+        /// </summary>
+        public ObservableCollectionTrackingPointDto TrackingPoints
+        {
+            get
+            {
+                return _TrackingPoints;
+            }
+        }
+        public bool IsTrackingEnabled
+        {
+            get
+            {
+                return TrackingPoints.Count > 0;
+            }
+        }
+        TrackingPointDto _CurrentTrackingPoint;
+        public TrackingPointDto CurrentTrackingPoint
+        {
+            get
+            {
+                return _CurrentTrackingPoint;
+            }
+            set
+            {
+                if (value != _CurrentTrackingPoint)
+                {
+                    _CurrentTrackingPoint = value;
+                    NotifyOfPropertyChange("CurrentTrackingPoint");
+                }
+            }
+        }
+        /// <summary>
+        /// The tracking point a new location gets: the current one, else the first.
+        /// </summary>
+        public TrackingPointDto DefaultTrackingPoint
+        {
+            get
+            {
+                return CurrentTrackingPoint ?? TrackingPoints.FirstOrDefault();
+            }
+        }
         public BELVERIXScannerService()
         {
-            _BagsInActiveLocationList = new CollectionViewSource<BELVERIXBagData>(Bags);
+            _BagsInActiveLocationList = new CollectionViewBELVERIXBagData(Bags);
             _BagsInActiveLocationList.SetFilterAndSort((item => {
                 // If a location is picked - show only bags for this location.. 
                 if ((CurrentLoadLocation != null &&
@@ -921,7 +1069,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }), new SortDescription<BELVERIXBagData>(a => { return (IComparable)a.ScanTime; }, SortOrder.Descending)  );
 
 
-            _BagsToUnloadList = new CollectionViewSource<BELVERIXBagData>(Bags, BagsToUnloadFilter); // No sorts defined, sorted by UI (Sequence / Time ...)
+            _BagsToUnloadList = new CollectionViewBELVERIXBagData(Bags, BagsToUnloadFilter); // No sorts defined, sorted by UI (Sequence / Time ...)
         }
         /// <summary>
         /// In departure mode, only bags the server marked for unload are listed. In arrival mode,
@@ -1033,6 +1181,20 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             if (_BagsToUnloadList != null)
                 _BagsToUnloadList.NotifyItemsSourceChanged();
         }
+        /// <summary>
+        /// Announces the bag counts again, after bags were changed in place (pushed updates).
+        /// </summary>
+        public long UpdateBagCounts()
+        {
+            LastBagsListUpdate = DateTime.Now;
+            RefreshFilteredBagsLists();
+            NotifyOfPropertyChange("BagsTotal");
+            NotifyOfPropertyChange("BagsLoaded");
+            NotifyOfPropertyChange("BagsToLoad");
+            NotifyOfPropertyChange("BagsToUnload");
+            NotifyOfPropertyChange("BagsLoadedInCurrentLocation");
+            return 0;
+        }
         #region BaggageSubType Handling
         List<BaggageSubtypeToExtensionData> _BaggageSubtypes = new List<BaggageSubtypeToExtensionData>();
         public List<BaggageSubtypeToExtensionData> BaggageSubtypes
@@ -1068,12 +1230,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                             string[] LR = S.Split('=');
                             if (LR.Length == 2)
                             {
-                                BaggageSubtypes.Add(new BaggageSubtypeToExtensionData()
-                                {
-                                    Airline = Airline,
-                                    SubtypeMatch = LR[0],
-                                    ExceptionData = LR[1]
-                                });
+                                BaggageSubtypes.Add(new BaggageSubtypeToExtensionData(Airline, LR[0], LR[1]));
                             }
                         }
                     }
@@ -1092,9 +1249,10 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                         // Location Baggage Subtype (blank means go anywhere)
                         // Bag Exception Data might be 
                         // KNSK (Baggage subtype [Skies], exception data (bag) KNSK ...
+                        // InvertMatch ("!" before the data) allows only bags without that data.
                         if (String.IsNullOrEmpty(bag.ExceptionData))
                         {
-                            return false; // Can't match
+                            return e.InvertMatch; // Can't match
                         }
                         else
                         {
@@ -1104,9 +1262,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                             foreach (string s in p)
                             {
                                 if (s.Equals(e.ExceptionData, StringComparison.CurrentCultureIgnoreCase))
-                                    return true;
+                                    return !e.InvertMatch;
                             }
-                            return false;
+                            return e.InvertMatch;
                         }
                     }
                 }
@@ -1119,9 +1277,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             try
             {
                 IsBusy = true;
-                var sc = GetScannerServiceClient();
-                string[] users = await Task<string[]>.Factory.FromAsync(sc.BeginGetAllowedUsers, sc.EndGetAllowedUsers,
-                        DeviceName, Version, null);
+                string[] users = await Connector.GetAllowedUsersAsync(DeviceName, Version, RunToken);
 
                 IsBusy = false;
                 return users;
@@ -1137,19 +1293,12 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             try
             {
                 IsBusy = true;
-                // The token is set before the settings calls because those calls send it. A fault
+                // The connector holds the token and its login loads the settings too. A fault
                 // in those calls is ignored, leaving empty settings, but the login itself still
                 // succeeds.
-                SecurityToken = await LoginAsync(UserName, Password);
+                await LoginAsync(UserName, Password);
+                IsLoggedIn = true;
                 CurrentUser = UserName;
-                try
-                {
-                    UpdateSecuritySettings(await GetSecuritySettingsAsync());
-                }
-                catch (FaultException)
-                {
-                    UpdateSecuritySettings(null);
-                }
                 try
                 {
                     UpdateServerSettings(await GetSettingsAsync(0));
@@ -1160,8 +1309,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 }
                 // Queuing work items as single instance does not duplicate the items that Start
                 // already queued.
-                WorkItems.Queue(WorkPriorities.TodaysFlight, new GetTodaysFlightsWorkItem(this), true);
-                WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem(this), true);
+                WorkItems.Queue(WorkPriorities.TodaysFlight, new GetTodaysFlightsWorkItem(this), true, 0);
+                WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem(this), true, 0);
                 IsBusy = false;
                 Xamarin.Forms.MessagingCenter.Send<ITBRSScannerService>(this, Services.ITBRSScannerServiceMessages.LoggedIn.ToString());
             }
@@ -1171,9 +1320,10 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 throw;
             }
         }
-        public void Logout()
+        public async Task Logout()
         {
-            SecurityToken = "";
+            await Connector.LogoutAsync(RunToken);
+            IsLoggedIn = false;
             CurrentUser = "";
             Xamarin.Forms.MessagingCenter.Send<ITBRSScannerService>(this, Services.ITBRSScannerServiceMessages.MustLogin.ToString());
         }
@@ -1184,27 +1334,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             // The bag is written to the persistent queue before the send item is queued, so a scan
             // is kept on the device even if the app stops before sending.
             bag.QueudMessageId = await pMsgQueue.QueueObject(bag);
-            WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem(this), true);
+            WorkItems.Queue(WorkPriorities.SendUpdates, new SendUpdatesToServerWorkItem(this), true, 0);
             NotifyOfPropertyChange("MsgQueueCount");
-        }
-        // Channel level setup
-
-        private IScannerService GetScannerServiceClient()
-        {
-            CustomBinding binding = new CustomBinding();
-            // the encoding type is a text message encoder. SOAP11 is the XML standard.
-            binding.Elements.Add(new TextMessageEncodingBindingElement(System.ServiceModel.Channels.MessageVersion.Soap11, System.Text.Encoding.UTF8));
-            HttpsTransportBindingElement transport = new HttpsTransportBindingElement();
-            // Replies over 1,000,000 bytes are rejected by the transport, which caps the size of a
-            // flight's bag list.
-            transport.MaxReceivedMessageSize = 1000000;
-            transport.MaxBufferSize = 1000000;
-            binding.Elements.Add(transport);
-            binding.SendTimeout = DefaultSendTimeout;
-            binding.OpenTimeout = DefaultOpenTimeout;
-            var ep = new EndpointAddress(HostUri);
-            var scannerservice = new ScannerServiceClient(binding, ep);
-            return scannerservice;
         }
         void UpdateTodaysFlightList(BELVERIXFlightData[] flights, bool clear)
         {
@@ -1376,19 +1507,13 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             return Locations.LastUpdateSeqNr;
         }
 
-        protected Task<string> LoginAsync(string UserName, string Password)
+        protected Task LoginAsync(string UserName, string Password)
         {
-            var sc = GetScannerServiceClient();
-            return Task<string>.Factory.FromAsync(
-                    sc.BeginLogin(DeviceInfo, Version, UserName, Password, null, null),
-                    sc.EndLogin);
+            return Connector.LoginAsync(DeviceInfo, Version, UserName, Password, RunToken);
         }
-        protected Task<BELVERIXFlightData[]> GetTodaysFlightsByTypeAsync(BELVERIXFlightTypeEnum? flightType)
+        public Task<BELVERIXFlightData[]> GetTodaysFlightsByTypeAsync(BELVERIXFlightTypeEnum? flightType)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXFlightData[]>.Factory.FromAsync(
-                    sc.BeginGetTodaysFlightsByType(ref _SecurityToken, flightType, null, null),
-                    (ar) => sc.EndGetTodaysFlightsByType(ref _SecurityToken, ar));
+            return Connector.GetTodaysFlightsByTypeAsync(flightType, RunToken);
         }
 
 
@@ -1396,30 +1521,21 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         {
             // Older servers don't have this operation, so an empty result is returned instead of
             // calling it.
-            if (new Version(ServerVersion) < serverGetTodaysFlightsByULDNrMinimumVersion)
+            if (LegacyServer && new Version(ServerVersion) < serverGetTodaysFlightsByULDNrMinimumVersion)
             {   // Dont call the Interface, it will crash if the server is not updated to the latest dlls.
                 return Task.FromResult<BELVERIXFlightData[]>(new BELVERIXFlightData[0]);
             }
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXFlightData[]>.Factory.FromAsync(
-                    sc.BeginGetTodaysFlightsFromULD(ref _SecurityToken, flightType, ULDNr, null, null),
-                    (ar) => sc.EndGetTodaysFlightsByType(ref _SecurityToken, ar));
+            return Connector.GetTodaysFlightsByULDNrAsync(flightType, ULDNr, RunToken);
         }
 
 
         protected Task<BELVERIXBagData[]> GetBagsByFlightIdAsync(int flightId, long updateId)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXBagData[]>.Factory.FromAsync(
-                    sc.BeginGetBagsByFlightId(ref _SecurityToken, flightId, updateId, null, null),
-                    (ar) => sc.EndGetBagsByFlightId(ref _SecurityToken, ar));
+            return Connector.GetBagsByFlightIdAsync(flightId, updateId, RunToken);
         }
         protected Task<BELVERIXLocationData[]> GetLocationsByFlightIdAsync(int flightId, long updateId)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXLocationData[]>.Factory.FromAsync(
-                    sc.BeginGetLocationsByFlightId(ref _SecurityToken, flightId, updateId, null, null),
-                    (ar) => sc.EndGetLocationsByFlightId(ref _SecurityToken, ar));
+            return Connector.GetLocationsByFlightIdAsync(flightId, updateId, RunToken);
         }
 
         public async Task  ProcessLocationUpdate(BELVERIXLocationData location)
@@ -1448,7 +1564,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             try
             {
                 IsBusy = true;
-                if (new Version(ServerVersion) < serverDeleteLocationMinimumVersion)
+                if (LegacyServer && new Version(ServerVersion) < serverDeleteLocationMinimumVersion)
                 {
                     throw new ScannerServiceException((String.Format(AppResources.fmtServerVersion, serverDeleteLocationMinimumVersion)));
                 }
@@ -1468,48 +1584,26 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         protected Task UpdateLocationByFlightIdAsync(BELVERIXLocationData location, int flightId)
         {
-            var sc = GetScannerServiceClient();
-            return Task.Factory.FromAsync(
-                    sc.BeginUpdateLocationByFlightId(ref _SecurityToken, location, flightId, null, null),
-                    (ar) => { sc.EndUpdateLocationByFlightId(ref _SecurityToken, ar); });
+            return Connector.UpdateLocationByFlightIdAsync(location, flightId, RunToken);
         }
 
         protected Task DeleteLocationAsync(BELVERIXLocationData location, bool UnloadBags)
         {
-            var sc = GetScannerServiceClient();
-            return Task.Factory.FromAsync(
-                    sc.BeginDeleteLocation(ref _SecurityToken, location, UnloadBags, null, null),
-                    (ar) => { sc.EndDeleteLocation(ref _SecurityToken, ar); });
+            return Connector.DeleteLocationAsync(location, UnloadBags, RunToken);
         }
 
         protected Task<BELVERIXSettingData []> GetSettingsAsync(long updateId)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXSettingData[]>.Factory.FromAsync(
-                    sc.BeginGetSettings(ref _SecurityToken, updateId, null, null),
-                    (ar) => sc.EndGetSettings(ref _SecurityToken, ar));
-        }
-        protected Task<KeyValuePair<string,bool> []> GetSecuritySettingsAsync()
-        {
-            var sc = GetScannerServiceClient();
-            return Task<KeyValuePair<string, bool>[]>.Factory.FromAsync(
-                    sc.BeginGetSecuritySettings(ref _SecurityToken, null, null),
-                    (ar) => sc.EndGetSecuritySettings(ref _SecurityToken, ar));
+            return Connector.GetSettingsAsync(RunToken);
         }
         protected Task<BELVERIXBaggageSubTypeData []> GetBaggageSubTypesAsync(string airline)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXBaggageSubTypeData[]>.Factory.FromAsync(
-                    sc.BeginGetBaggageSubTypes(ref _SecurityToken, airline, null, null),
-                    (ar) => sc.EndGetBaggageSubTypes(ref _SecurityToken, ar));
+            return Connector.GetBaggageSubTypesAsync(airline, RunToken);
         }
 
         protected Task<BELVERIXBagData> UpdateBagByFlightIdAsync(BELVERIXBagData  bag, int flightId)
         {
-            var sc = GetScannerServiceClient();
-            return Task<BELVERIXBagData>.Factory.FromAsync(
-                    sc.BeginUpdateBagByFlightId(ref _SecurityToken, bag, flightId, null, null),
-                    (ar) => sc.EndUpdateBagByFlightId(ref _SecurityToken, ar));
+            return Connector.UpdateBagByFlightIdAsync(bag, flightId, RunToken);
         }
 
         public async Task<ProcessTagResult> ProcessTag(string TagNr, bool confirmed)
