@@ -497,7 +497,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             Uri serverUri = new Uri(String.Format("{0}://{1}", SecureConnection ? "https" : "http", HostAndPort));
             HostUri = serverUri;
             Connector = LegacyServer ? (ITBRSServerConnector)new TBRSWCFConnector(this)
-                : new BELVERIXSignalRConnector(new AutoMapper.MapperConfiguration(cfg => cfg.AddProfile<MapperProfile>()).CreateMapper(), this);
+                : new BELVERIXSignalRConnector(IoC.Get<AutoMapper.IMapper>(), this);
             Task connectorRun = Connector.RunAsync(LegacyServer ? HostUri : serverUri, cancellation.Token);
 
             WorkItems.Queue(WorkPriorities.TodaysFlight, new GetTodaysFlightsWorkItem(this), true, 0);
