@@ -207,10 +207,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
                 IScannerService client = GetScannerServiceClient();
 
-                // Begins the ULD query but ends it with EndGetTodaysFlightsByType.
                 return await Task<BELVERIXFlightData[]>.Factory.FromAsync(
                     client.BeginGetTodaysFlightsFromULD(ref _SecurityToken, flightType, ULDNr, null, null),
-                    (ar) => client.EndGetTodaysFlightsByType(ref _SecurityToken, ar));
+                    (ar) => client.EndGetTodaysFlightsFromULD(ref _SecurityToken, ar));
             }
             finally
             {
