@@ -64,6 +64,11 @@ namespace Soltetia.BELVERIX.MessageHandler {
 
         }
 
+        /// <summary>
+        /// The one-line text the location lists and titles show.
+        /// </summary>
+        public string Summary => ToString();
+
         public BELVERIXLocationData ShallowCopy() => (BELVERIXLocationData)MemberwiseClone();
 
         public void CopyTo(BELVERIXLocationData other) {
