@@ -55,7 +55,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                     // user only sees an error.
                     if (BELVERIXScannerService.BagsLoadedInLocation(loc) > 0)
                     {
-                        await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strCannotDeleteLocation, AppResources.strOkButton);
+                        await CoreMethods.DisplayAlert(AppResources.strErrorTitle, String.Format(AppResources.strCannotDeleteLocation, loc.ToString()), AppResources.strOkButton);
                         return;
                     }
 

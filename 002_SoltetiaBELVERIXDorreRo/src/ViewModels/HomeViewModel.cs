@@ -144,11 +144,12 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 // call decrements in finally, so the counter returns to 0 once all calls finish.
                 if (Interlocked.Increment(ref _InHandleActiveFlightDeleted) == 1)
                 {
+                    var flight = BELVERIXScannerService.ActiveFlightData;
                     // The app pops to root before clearing the active flight, so no flight page
                     // stays open on a flight that no longer exists.
                     await CoreMethods.PopToRoot(false);
                     await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None, false);
-                    await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strActiveFlightDeleted, AppResources.strOkButton);
+                    await CoreMethods.DisplayAlert(AppResources.strErrorTitle, String.Format(AppResources.strActiveFlightDeleted, flight?.Flight, flight?.DeptDate.ToAirlineDate()), AppResources.strOkButton);
                 }
             }
             finally
@@ -165,9 +166,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 // do not block each other.
                 if (Interlocked.Increment(ref _InHandleActiveFlightClosed) == 1)
                 {
+                    var flight = BELVERIXScannerService.ActiveFlightData;
                     await CoreMethods.PopToRoot(false);
                     await BELVERIXScannerService.ActivateFlight(null, FlightModeEnum.None, false);
-                    await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strActiveFlightClosed, AppResources.strOkButton);
+                    await CoreMethods.DisplayAlert(AppResources.strErrorTitle, String.Format(AppResources.strActiveFlightClosed, flight?.Flight, flight?.DeptDate.ToAirlineDate()), AppResources.strOkButton);
                 }
             }
             finally
