@@ -1078,7 +1078,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         bool BagsToUnloadFilter(BELVERIXBagData item)
         {
             if (item.IsDeleted) return false;
-            if (ActiveFlightData.IsArrival == false)
+            if (ActiveFlightData == null || ActiveFlightData.IsArrival == false)
             {
                 return (item.State == BagStateEnum.RequestUnload);
             }
