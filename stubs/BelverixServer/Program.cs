@@ -29,6 +29,7 @@ admin.MapGet("/flight/{id:int}", (int id) => store.Dump(id) is { } d ? Results.O
 admin.MapPost("/flight/{id:int}/state/{state}", async (int id, FlightStateEnum state) =>
     await store.SetFlightState(id, state) ? Results.Ok() : Results.NotFound());
 admin.MapDelete("/flight/{id:int}", async (int id) => await store.DeleteFlight(id) ? Results.Ok() : Results.NotFound());
+admin.MapPost("/tokens/expire", () => { store.ExpireTokens(); return Results.Ok(); });
 admin.MapPost("/flight/{id:int}/bag/{tagNr}/state/{state}", async (int id, string tagNr, BagStateEnum state) =>
     await store.SetBagState(id, tagNr, state) ? Results.Ok() : Results.NotFound());
 

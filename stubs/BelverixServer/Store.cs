@@ -129,6 +129,12 @@ public class Store
         lock (_lock) _tokens.Remove(token ?? "");
     }
 
+    /// <summary>Admin: every session ends, as when tokens expire.</summary>
+    public void ExpireTokens()
+    {
+        lock (_lock) _tokens.Clear();
+    }
+
     public string[] UserNames()
     {
         lock (_lock) return _d.Users.Select(u => u.Name).ToArray();
