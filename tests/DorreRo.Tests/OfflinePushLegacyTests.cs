@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace DorreRo.Tests
+{
+    public class OfflinePushLegacyTests
+    {
+        static readonly string Data = Path.GetFullPath(Path.Combine(AppSession.ExampleData, "../../../tests/DorreRo.Tests/data/jobs-c.json"));
+
+        /// <summary>Shows the page again until it holds the text (a push, a poll or a queue run).</summary>
+        static string Until(AppSession app, string text)
+        {
+            for (int i = 0; i < 40; i++)
+            {
+                var page = app.Send("show");
+                if (page.Contains(text))
+                {
+                    return page;
+                }
+                Thread.Sleep(1000);
+            }
+            throw new TimeoutException("no \"" + text + "\"");
+        }
+
+        static string Server(AppSession app, string text)
+        {
+            for (int i = 0; i < 40; i++)
+            {
+                var dump = app.Admin(HttpMethod.Get, "flight/1");
+                if (dump.Contains(text))
+                {
+                    return dump;
+                }
+                Thread.Sleep(1000);
+            }
+            throw new TimeoutException("no \"" + text + "\" on the server");
+        }
+
+        [Fact]
+        public void OfflineScansAreQueuedUpToQMaxSurviveARestartAndAreSentInOrderOnceBack()
+        {
+            using var app = new AppSession(dataFile: Data);
+            app.Login();
+            app.Send("item 1", "(FlightDetailView)");
+            app.Send("pick 1 0");
+            // A location the restarted server will not know: the scan into it is refused for good.
+            app.Send("tap Define load locations", "(DefineLoadLocationsView)");
+            app.Send("tap New", "(EditLoadLocationView)");
+            app.Send("scan Trolley/GONE");
+            app.Send("tap Save", "(DefineLoadLocationsView)");
+            app.Send("back", "(FlightDetailView)");
+            app.Send("tap Load", "(SelectLoadLocationView)");
+            app.Send("item 2", "(LoadBagsView)");
+
+            app.StopServer();
+            app.Send("scan 0074100001");
+            app.Send("back", "(SelectLoadLocationView)");
+            app.Send("item 1", "(LoadBagsView)");
+            foreach (var tag in new[] { "0074100003", "0074100002", "0074100004" })
+            {
+                Assert.Contains("good", app.Send("scan " + tag));
+            }
+            Assert.Contains("good", app.Send("scan 0074100005"));
+            Assert.Contains("(too many queued)", app.Send("scan 0074100006"));
+            app.Send("tap About", "(AboutView)");
+            Assert.Contains("[5] ", app.Send("tap Show pending messages", "(DiagnosticView)"));
+
+            app.StopHost();
+            app.StartHost();
+            app.StartServer();
+            Until(app, "(LoginView)");
+            app.Login();
+            var dump = Server(app, "\"state\":3,\"tagNr\":\"0074100005\"");
+            Assert.Equal("1 2 3 4 null", string.Join(" ", new[] { "3", "2", "4", "5", "1" }.Select(t =>
+                Regex.Match(dump, "\"loadSeqNr\":(\\w+)[^{}]*\"tagNr\":\"007410000" + t).Groups[1].Value)));
+            app.Send("tap About", "(AboutView)");
+            Assert.Contains("[1] ", app.Send("tap Show rejected messages", "(DiagnosticView)"));
+        }
+    }
+}
