@@ -81,5 +81,55 @@ namespace DorreRo.Tests
             app.Send("tap About", "(AboutView)");
             Assert.Contains("[1] ", app.Send("tap Show rejected messages", "(DiagnosticView)"));
         }
+
+        [Fact]
+        public void PushesShowBagsAndFlightsAndAClosedOrDeletedActiveFlightLeadsHome()
+        {
+            using var app = new AppSession();
+            app.Login();
+            app.Admin(HttpMethod.Post, "flight/1/bag/0074100001/state/Loaded");
+            app.Admin(HttpMethod.Post, "flight/3/state/Open");
+            Assert.Contains("AMS/LHR 2/3", Until(app, "KL1003/"));
+
+            Assert.Contains("Bags loaded 0", app.Send("item 2", "(FlightDetailView)"));
+            app.Admin(HttpMethod.Post, "flight/2/bag/0074200001/state/Loaded");
+            Until(app, "Bags loaded 1");
+            app.Admin(HttpMethod.Delete, "flight/2");
+            Assert.Matches("flight 'KL1002 \\d\\d[A-Z]{3}' was deleted", Until(app, "!! ALERT"));
+            Assert.DoesNotContain("KL1002/", app.Send("ok"));
+
+            app.Send("item 1", "(FlightDetailView)");
+            app.Admin(HttpMethod.Post, "flight/1/state/Closed");
+            Assert.Matches("flight 'KL1001 \\d\\d[A-Z]{3}' has been closed", Until(app, "!! ALERT"));
+            Assert.Contains("(HomeView)", app.Send("ok"));
+        }
+
+        [Fact]
+        public void LegacyServerIsPolledAndTakesScansAndLocationsUntilTheTokenExpires()
+        {
+            using var app = new AppSession(",\"LegacyServer\":true");
+            Assert.Contains("KL1001/", app.Login());
+            app.Send("item 1", "(FlightDetailView)");
+            app.Send("pick 1 0");
+            app.Admin(HttpMethod.Post, "flight/1/bag/0074100001/state/Loaded");
+            Until(app, "Bags loaded 2");
+
+            app.Send("tap Load", "(SelectLoadLocationView)");
+            app.Send("item 2", "(LoadBagsView)");
+            app.Send("scan 0074100002");
+            Server(app, "\"locationId\":12,\"paxId\":0,\"paxName\":\"SMITH/JANE\"");
+
+            app.Send("tap Define load locations", "(DefineLoadLocationsView)");
+            app.Send("tap New", "(EditLoadLocationView)");
+            app.Send("scan Trolley/TRL1/4");
+            Assert.Contains("Trolley/TRL1/4", app.Send("tap Save", "(DefineLoadLocationsView)"));
+            Server(app, "TRL1");
+            app.Send("menu 3 Delete", "!! ALERT");
+            Assert.DoesNotContain("TRL1", app.Send("yes"));
+            Server(app, "\"isDeleted\":true");
+
+            app.Admin(HttpMethod.Post, "tokens/expire");
+            Until(app, "(LoginView)");
+        }
     }
 }
