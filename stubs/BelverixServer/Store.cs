@@ -416,7 +416,8 @@ public class Store
     {
         Id = l.Id, FlightId = f.Id, CompartmentNr = l.CompartmentNr, LocationType = l.LocationType, ULDNr = l.ULDNr, MaxCount = l.MaxCount,
         MaxWeight = l.MaxWeight, RowVersion = Converters.LongToRowVersion(l.UpdateVersion), IsDeleted = l.IsDeleted, BaggageType = l.BaggageType,
-        Classes = l.Classes, Destination = l.Destination, Comment = l.Comment, State = l.State, BaggageSubType = l.BaggageSubType
+        Classes = l.Classes, Destination = l.Destination, Comment = l.Comment, State = l.State, BaggageSubType = l.BaggageSubType,
+        TrackingPoint = l.TrackingPoint
     };
 
     static BagWithDetailsDto BagDto(Flight f, BELVERIXBagData b)

@@ -150,7 +150,11 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                           await CoreMethods.PushPageModel<SelectLoadLocationViewModel>("test", false, true);
                      }
                      else
+                     {
+                         // A departure unloads off the aircraft: no load location of an earlier load applies.
+                         BELVERIXScannerService.CurrentLoadLocation = null;
                          await CoreMethods.PushPageModel<UnloadBagsViewModel>("test", false, true);
+                     }
                  },
                  (nothing) => !BELVERIXScannerService.IsTrackingEnabled || CurrentTrackingPoint != null,
                  (ex) => HandleError(ex));

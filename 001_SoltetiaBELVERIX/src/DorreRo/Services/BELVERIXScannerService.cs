@@ -1662,7 +1662,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 if (bag.IsDeleted)
                     return new ProcessTagResult(ProcessTagResultEnum.TagDeleted, bag);
 
-                if (ActiveFlightData.LoadingMode == FlightLoadingModeEnum.LoadAll ||
+                if (ActiveFlightData.LoadingMode == FlightLoadingModeEnum.Secure ||
                     ActiveFlightData.LoadingMode == FlightLoadingModeEnum.ExtaSecure)
                 {
                     if (bag.State != BagStateEnum.LoadAllowed && bag.State != BagStateEnum.Loaded)
