@@ -4,7 +4,7 @@
 // shows alerts and action sheets, and reads input lines from stdin. Start:
 //   dotnet run --project stubs/DorreRo.Host -- DATAFOLDER   (DATAFOLDER/appsettings.json is read)
 // Inputs: scan CODE | camera CODE | tap TEXT | type N TEXT | pick N INDEX | toggle N | item N |
-//   menu N TEXT (row N's long-press menu) | back | show | wait MS | quit; while an alert or action
+//   menu N TEXT (row N's long-press menu) | refresh (pull a list down) | back | show | wait MS | quit; while an alert or action
 //   sheet is open: yes/no, a button text or its number.
 using System;
 using System.Collections.Concurrent;
@@ -162,6 +162,9 @@ namespace DorreRo.Host
                 case "menu":
                     var menu = rest.Split(new[] { ' ' }, 2);
                     screen.Menu(int.Parse(menu[0]), menu.Length > 1 ? menu[1] : "");
+                    break;
+                case "refresh":
+                    screen.Refresh();
                     break;
                 case "back":
                     Back();

@@ -15,6 +15,7 @@ namespace DorreRo.Host
         readonly List<Element> entries = new List<Element>();
         readonly List<Element> switches = new List<Element>();
         readonly List<Picker> pickers = new List<Picker>();
+        readonly List<ListView> lists = new List<ListView>();
         readonly List<(ListView list, Cell cell, int index)> rows = new List<(ListView, Cell, int)>();
         readonly List<(string text, Action press)> buttons = new List<(string, Action)>();
         readonly List<ZXingScannerView> cameras = new List<ZXingScannerView>();
@@ -171,6 +172,7 @@ namespace DorreRo.Host
         // Rows from the item template, as the platform list asks for them: one line each.
         void DrawList(ListView list, List<string> lines)
         {
+            lists.Add(list);
             if (list.Header is string header)
             {
                 lines.Add(header);
@@ -276,6 +278,13 @@ namespace DorreRo.Host
         {
             var row = Nth(rows, n, "row");
             row.list.NotifyRowTapped(row.index, row.cell);
+        }
+
+        // `refresh`: the pull-down on the page's list that allows it.
+        public void Refresh()
+        {
+            var list = lists.FirstOrDefault(l => l.IsPullToRefreshEnabled) ?? throw new ArgumentException("no list to pull down on this page");
+            ((IListViewController)list).SendRefreshing();
         }
 
         // `menu N TEXT`: the long-press menu of list row N, item TEXT.

@@ -34,6 +34,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         private readonly IMapper _mapper;
         private string _accessToken;
         private bool _justStarted = true;
+        private TaskCompletionSource<bool> _flightDataApplied;
 
         public BELVERIXSignalRConnector(
             IMapper mapper,
@@ -133,8 +134,11 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             await ValidateToken(cancellationToken, true);
 
             // Joining "Flight:{id}" makes later pushes on this channel carry the flight id that
-            // bag updates are matched against.
+            // bag updates are matched against. Its initial data is pushed as an Update that may be
+            // applied after the call returns, so the flight's lists are awaited (a while at most).
+            _flightDataApplied = new TaskCompletionSource<bool>();
             await InvokeAsync("SubscribeAndGetInitialData", $"Flight:{flightId}", cancellationToken);
+            await Task.WhenAny(_flightDataApplied.Task, Task.Delay(5000, cancellationToken));
         }
 
         public async Task DeactivateFlight(int flightId, CancellationToken cancellationToken)
@@ -492,6 +496,10 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 if (updCnt > 0)
                 {
                     _scannerService.UpdateBagCounts();
+                }
+                if (flightId != 0)
+                {
+                    _flightDataApplied?.TrySetResult(true);
                 }
             }
             catch (Exception ex)

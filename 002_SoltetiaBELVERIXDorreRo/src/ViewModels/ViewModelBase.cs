@@ -242,7 +242,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                             BELVERIXScannerService.LegacyServer = Settings.LegacyServer;
                             BELVERIXScannerService.SecureConnection = Settings.SecureConnection;
                             await CoreMethods.PopToRoot(false);
-                            await BELVERIXScannerService.Start();
+                            BELVERIXScannerService.Start().SafeFireAndForget(ex => { HandleError(ex); });
                         }
                     }
                 }
