@@ -33,7 +33,7 @@ namespace DorreRo.Host
         static readonly BlockingCollection<string> lines = new BlockingCollection<string>();
         static readonly List<object> dialogs = new List<object>();
         static int dialogsShown;
-        static Page shownPage;
+        static Page shownPage, renderedPage;
         static readonly HashSet<NavigationPage> hooked = new HashSet<NavigationPage>();
         static bool quit;
 
@@ -263,7 +263,8 @@ namespace DorreRo.Host
         static bool Pump(int timeoutMs, bool print)
         {
             var ran = Dispatcher.RunOne(timeoutMs);
-            if (TrackPages() && print)
+            // A push followed from the navigation's own events has already changed shownPage.
+            if ((TrackPages() || shownPage != renderedPage) && print)
             {
                 Render();
             }
@@ -314,6 +315,7 @@ namespace DorreRo.Host
         static void Render()
         {
             TrackPages();
+            renderedPage = shownPage;
             foreach (var text in Renderer.Walk(VisiblePage()).Lines)
             {
                 Console.WriteLine(text);
