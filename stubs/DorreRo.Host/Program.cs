@@ -4,7 +4,7 @@
 // shows alerts and action sheets, and reads input lines from stdin. Start:
 //   dotnet run --project stubs/DorreRo.Host -- DATAFOLDER   (DATAFOLDER/appsettings.json is read)
 // Inputs: scan CODE | camera CODE | tap TEXT | type N TEXT | pick N INDEX | toggle N | item N |
-//   menu N TEXT (row N's long-press menu) | back | show | wait MS | quit; while an alert or action
+//   menu N TEXT (row N's long-press menu) | refresh (pull a list down) | back | show | wait MS | quit; while an alert or action
 //   sheet is open: yes/no, a button text or its number.
 using System;
 using System.Collections.Concurrent;
@@ -33,7 +33,7 @@ namespace DorreRo.Host
         static readonly BlockingCollection<string> lines = new BlockingCollection<string>();
         static readonly List<object> dialogs = new List<object>();
         static int dialogsShown;
-        static Page shownPage;
+        static Page shownPage, renderedPage;
         static readonly HashSet<NavigationPage> hooked = new HashSet<NavigationPage>();
         static bool quit;
 
@@ -163,6 +163,9 @@ namespace DorreRo.Host
                     var menu = rest.Split(new[] { ' ' }, 2);
                     screen.Menu(int.Parse(menu[0]), menu.Length > 1 ? menu[1] : "");
                     break;
+                case "refresh":
+                    screen.Refresh();
+                    break;
                 case "back":
                     Back();
                     break;
@@ -260,7 +263,8 @@ namespace DorreRo.Host
         static bool Pump(int timeoutMs, bool print)
         {
             var ran = Dispatcher.RunOne(timeoutMs);
-            if (TrackPages() && print)
+            // A push followed from the navigation's own events has already changed shownPage.
+            if ((TrackPages() || shownPage != renderedPage) && print)
             {
                 Render();
             }
@@ -311,6 +315,7 @@ namespace DorreRo.Host
         static void Render()
         {
             TrackPages();
+            renderedPage = shownPage;
             foreach (var text in Renderer.Walk(VisiblePage()).Lines)
             {
                 Console.WriteLine(text);
