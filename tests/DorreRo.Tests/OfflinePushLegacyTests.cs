@@ -95,12 +95,12 @@ namespace DorreRo.Tests
             app.Admin(HttpMethod.Post, "flight/2/bag/0074200001/state/Loaded");
             Until(app, "Bags loaded 1");
             app.Admin(HttpMethod.Delete, "flight/2");
-            Assert.Matches("flight 'KL1002 \\d\\d[A-Z]{3}' was deleted", Until(app, "!! ALERT"));
+            Assert.Matches("flight 'KL1002 \\d\\d[A-Z]{3}' was deleted", app.WaitFor("!! ALERT"));
             Assert.DoesNotContain("KL1002/", app.Send("ok"));
 
             app.Send("item 1", "(FlightDetailView)");
             app.Admin(HttpMethod.Post, "flight/1/state/Closed");
-            Assert.Matches("flight 'KL1001 \\d\\d[A-Z]{3}' has been closed", Until(app, "!! ALERT"));
+            Assert.Matches("flight 'KL1001 \\d\\d[A-Z]{3}' has been closed", app.WaitFor("!! ALERT"));
             Assert.Contains("(HomeView)", app.Send("ok"));
         }
 
