@@ -181,6 +181,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             _accessToken = Soltetia.BELVERIX.DorreRo.Helpers.Settings.Current.AccessToken;
 
             InitSignalRClient(cancellationToken);
+            // Stop leaves the server, so no more pushes reach the service from this connection.
+            cancellationToken.Register(() => _ = hubConnection.DisposeAsync());
 
             while (!cancellationToken.IsCancellationRequested)
             {
