@@ -1,5 +1,5 @@
 // Stand-in for the baggage server (not the product's code). Start:
-//   dotnet run --project stubs/BelverixServer -- --urls http://127.0.0.1:5080 --data example-data.json
+//   dotnet run --no-build --project stubs/BelverixServer -- --urls http://127.0.0.1:5080 --data example-data.json
 // SignalR hub at / and /hub, SOAP at the legacy ScannerServicePath, admin requests on loopback.
 using System.Net;
 using BelverixServer;
