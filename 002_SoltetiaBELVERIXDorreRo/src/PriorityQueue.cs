@@ -125,7 +125,7 @@ namespace Soltetia.BELVERIX.DorreRo
 
 
         /// <summary>
-        /// Total number of queued items for  given priority or higher.
+        /// Total number of queued items with a higher priority (a lower number) than the given one.
         /// </summary>
         public int HighPriorityCount(int priority)
         {
@@ -259,7 +259,7 @@ namespace Soltetia.BELVERIX.DorreRo
             sw.Start();
             do
             {
-                if (await lockSem.WaitAsync(500, cancellationToken))
+                if (await lockSem.WaitAsync(Math.Min(500, millisecondsTimeout), cancellationToken))
                 {
                     lock (lockObj)
                     {

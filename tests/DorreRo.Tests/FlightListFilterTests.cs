@@ -29,6 +29,18 @@ namespace DorreRo.Tests
             view.SortDescriptions.Clear();
             view.SortDescriptions.Add(new SortDescription<BELVERIXFlightData>(f => f.Flight, SortOrder.Descending));
             Assert.Equal("KL1001", view.View.First().Flight);
+
+            view.SetFilterAndSort(f => f.Flight.StartsWith("KL"), new SortDescription<BELVERIXFlightData>(f => f.Flight));
+            Assert.Equal(new[] { "KL1000", "KL1001" }, view.View.Select(f => f.Flight));
+            source[1].Flight = "BA999";
+            view.SortDescriptions.Add(new SortDescription<BELVERIXFlightData>(f => f.Flight));
+            Assert.Equal(new[] { "KL1000" }, view.View.Select(f => f.Flight));
+            view.Source = null;
+            Assert.Empty(view.View);
+
+            var unsorted = new CollectionViewSource<BELVERIXFlightData>(new ObservableCollection<BELVERIXFlightData> { Flight("C"), Flight("D"), Flight("B"), Flight("A") });
+            unsorted.SortDescriptions.Add(new SortDescription<BELVERIXFlightData>(f => f.Flight));
+            Assert.Equal(new[] { "A", "B", "C", "D" }, unsorted.View.Select(f => f.Flight));
         }
     }
 }

@@ -37,7 +37,7 @@ namespace DorreRo.Tests
         [Fact]
         public void LoginTypedOrScannedLogoutAndSettingsWayIn()
         {
-            using var app = new AppSession(dataFile: Data);
+            using var app = new AppSession(",\"SettingsPassword\":\"maint\"", Data);
             app.WaitFor("(LoginView)");
             app.Send("type 1 anna");
             app.Send("type 2 bad");
@@ -55,6 +55,8 @@ namespace DorreRo.Tests
             app.Send("tap Logout", "(LoginView)");
             app.Send("type 1 #settings");
             app.Send("type 2 trsys");
+            Assert.Contains("(LoginView)", app.Send("tap Login", "Authentication error"));
+            app.Send("type 2 maint");
             Assert.Contains("(SettingsView)", app.Send("tap Login", "(SettingsView)"));
         }
 
@@ -89,6 +91,9 @@ namespace DorreRo.Tests
             Assert.Contains("ULD/AKE11111KL", load);
             Assert.Contains("(SelectLoadLocationView)", app.Send("back"));
             Assert.Contains("(FlightDetailView)", app.Send("back"));
+            app.Send("back", "(HomeView)");
+            app.StopServer();
+            Assert.Contains("Error selecting flight", app.Send("scan AKE11111KL", "!! ALERT"));
         }
     }
 }

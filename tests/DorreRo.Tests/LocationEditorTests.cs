@@ -16,8 +16,11 @@ namespace DorreRo.Tests
             var editor = app.Send("scan ULD/AKE99999KL/3/30//Transfer/SKI/Y/LHR/NEW");
             Assert.Contains("Compartment: = \"3\"", editor);
             Assert.Contains("Select Subtype: SKI", editor);
+            app.Send("scan //////BIKE");
             Assert.Contains("ULD/AKE99999KL/3/T/Y/LHR NEW", app.Send("tap Save", "(DefineLoadLocationsView)"));
-            Assert.Contains("\"uldNr\":\"AKE99999KL\"", app.Admin(HttpMethod.Get, "flight/1"));
+            var stored = app.Admin(HttpMethod.Get, "flight/1");
+            Assert.Contains("\"uldNr\":\"AKE99999KL\"", stored);
+            Assert.Contains("\"baggageSubType\":\"BIKE\"", stored);
 
             app.Send("tap Logout", "(LoginView)");
             app.Login("bob", "2222");

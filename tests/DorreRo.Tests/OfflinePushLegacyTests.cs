@@ -107,7 +107,9 @@ namespace DorreRo.Tests
         [Fact]
         public void LegacyServerIsPolledAndTakesScansAndLocationsUntilTheTokenExpires()
         {
-            using var app = new AppSession(",\"LegacyServer\":true");
+            var data = Path.Combine(Path.GetTempPath(), "legacy-" + Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(AppSession.ExampleData, data);
+            using var app = new AppSession(",\"LegacyServer\":true", data);
             Assert.Contains("KL1001/", app.Login());
             app.Send("item 1", "(FlightDetailView)");
             app.Send("pick 1 0");
@@ -130,6 +132,14 @@ namespace DorreRo.Tests
 
             app.Admin(HttpMethod.Post, "tokens/expire");
             Until(app, "(LoginView)");
+
+            // A server too old to send its version is not asked for a container's flights.
+            app.StopServer();
+            File.WriteAllText(data, File.ReadAllText(data).Replace("\"_Version\": \"1.0.3.3\",", ""));
+            app.StartServer();
+            File.Delete(data);
+            app.Login();
+            Assert.DoesNotContain("!! ALERT", app.Send("scan AKE22222KL") + app.Send("wait 1000"));
         }
     }
 }

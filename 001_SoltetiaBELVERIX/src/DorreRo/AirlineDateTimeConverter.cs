@@ -15,7 +15,12 @@ namespace Soltetia.BELVERIX.DorreRo {
                 throw new Exception("Invalid date");
             }
             month = month / 3 + 1;
-            var dt = new DateTime(DateTime.Now.Year, month, day);
+            var year = DateTime.Now.Year;
+            // 29FEB exists only in a leap year, so it is built in the next one.
+            while (month == 2 && day == 29 && !DateTime.IsLeapYear(year)) {
+                year++;
+            }
+            var dt = new DateTime(year, month, day);
             if (dt < DateTime.Now.AddMonths(-3)) {
                 return dt.AddYears(1);
             } 

@@ -63,18 +63,21 @@ namespace Soltetia.BELVERIX.DorreRo.Behaviors
 
         private void HandleTextChanged(object sender, TextChangedEventArgs e)
         {
-            // Text at or beyond MaxLength is cut to its first MaxLength characters.
-            if (e.NewTextValue.Length >= MaxLength)
+            // Text at or beyond MaxLength is cut to its first MaxLength characters, and the cut
+            // text is the one checked. No text counts as empty.
+            var text = e.NewTextValue ?? "";
+            if (text.Length >= MaxLength)
             {
-                ((Entry)sender).Text = e.NewTextValue.Substring(0, MaxLength);
+                text = text.Substring(0, MaxLength);
+                ((Entry)sender).Text = text;
             }
-            // Built once on first use; a later change to RegEx does not replace it.
-            if (!string.IsNullOrEmpty(RegEx) && _RegEx==null)
+            // Built on first use, and again when RegEx has changed since.
+            if (_RegEx?.ToString() != RegEx)
             {
-                _RegEx = new Regex(RegEx);
+                _RegEx = string.IsNullOrEmpty(RegEx) ? null : new Regex(RegEx);
             }
             // With no pattern, every text is valid.
-            IsValid = _RegEx == null || _RegEx.IsMatch(e.NewTextValue);
+            IsValid = _RegEx == null || _RegEx.IsMatch(text);
             ((Entry)sender).TextColor = IsValid ? Color.Default : Color.Red;
         }
 

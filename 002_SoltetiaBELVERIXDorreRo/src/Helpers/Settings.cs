@@ -110,6 +110,9 @@ namespace Soltetia.BELVERIX.DorreRo.Helpers
         private static readonly string LockSettingsKey = "LockSettingsKey";
         private static readonly bool LockSettingsDefault = false;
 
+        private static readonly string SettingsPasswordKey = "SettingsPasswordKey";
+        private static readonly string SettingsPasswordDefault = "trsys";
+
         private static readonly string ResultHighLightTimeMsKey = "ResultHighLightTimeMs";
         private static readonly int ResultHighLightTimeMsDefault = 4000;
 
@@ -279,6 +282,19 @@ namespace Soltetia.BELVERIX.DorreRo.Helpers
             set
             {
                 Preferences.Set(LockSettingsKey, value);
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// With the user name "#settings" at login, opens the settings page, even when locked.
+        /// </summary>
+        public string SettingsPassword
+        {
+            get => Preferences.Get(SettingsPasswordKey, SettingsPasswordDefault);
+            set
+            {
+                Preferences.Set(SettingsPasswordKey, value);
                 RaisePropertyChanged();
             }
         }

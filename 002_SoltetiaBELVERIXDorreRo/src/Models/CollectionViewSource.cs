@@ -122,7 +122,8 @@ namespace Soltetia.BELVERIX.DorreRo.Models
         public void SetFilterAndSort(Predicate<T> filter, params SortDescription<T>[] sortDescriptions)
         {
             // Unhooked so that Clear and each Add do not each run ReSort. The Filter setter below
-            // brings the view in line with the new filter, inserting new items in sorted order.
+            // brings the view in line with the new filter, and one ReSort then orders it by the
+            // new descriptions.
             _sortDescriptions.CollectionChanged -= SortDescriptionsOnCollectionChanged;
             _sortDescriptions.Clear();
             foreach (var sortDescription in sortDescriptions)
@@ -131,6 +132,7 @@ namespace Soltetia.BELVERIX.DorreRo.Models
             }
 
             Filter = filter;
+            ReSort();
             _sortDescriptions.CollectionChanged += SortDescriptionsOnCollectionChanged;
         }
 
@@ -187,9 +189,10 @@ namespace Soltetia.BELVERIX.DorreRo.Models
         private void EnsureView()
         {
             // Items already in the view stay where they are. Only missing matches are added, and
-            // items gone from the source or failing the filter are removed.
-            var toAdd = Source.Where(MatchFilter).Where(item => !View.Contains(item)).ToList();
-            var toRemove = _view.Where(x => !Source.Contains(x) || !MatchFilter(x)).ToList();
+            // items gone from the source or failing the filter are removed. No source empties it.
+            var source = Source ?? new ObservableCollection<T>();
+            var toAdd = source.Where(MatchFilter).Where(item => !View.Contains(item)).ToList();
+            var toRemove = _view.Where(x => !source.Contains(x) || !MatchFilter(x)).ToList();
             PerformAddAndRemove(toAdd, toRemove);
         }
 
@@ -250,17 +253,18 @@ namespace Soltetia.BELVERIX.DorreRo.Models
 
         public void ReSort()
         {
+            // The view is first brought in line with the source and filter, as items may have
+            // changed since, so it holds exactly the items sorted below.
+            EnsureView();
             // Sort the source view
-            var newSortedCollection = Source.Where(MatchFilter).ToList();
+            var newSortedCollection = _view.ToList();
             newSortedCollection.Sort(SortComparison);
 
             var updateCount = 0;
 
-            // iterate over the current collection to reorder as needed.
-            foreach (T item in _view.ToList())
+            // iterate over the sorted items, so each move leaves the items placed before it in place.
+            foreach (T item in newSortedCollection)
             {
-                // The target index comes from the filtered, sorted source. This assumes the view
-                // holds exactly the filtered source items.
                 var i = newSortedCollection.IndexOf(item);
                 if (i != _view.IndexOf(item))
                 {

@@ -216,12 +216,12 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                     // message below.
                     await ValidateToken(cancellationToken);
 
-                    // Security and server settings load only on the first successful connection.
-                    // Later reconnects skip them, while LoginAsync always reloads them.
+                    // Security and server settings load only on the first connection that loads
+                    // them. Later reconnects skip them, while LoginAsync always reloads them.
                     if (_justStarted)
                     {
-                        _justStarted = false;
                         await GetServerSettings(cancellationToken);
+                        _justStarted = false;
                     }
                         
                     await StartSubscriptions(cancellationToken);
@@ -230,13 +230,17 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             }
             catch (AuthenticationException)
             {
-                // A missing or rejected token asks the UI to log in. Any other failure is only
-                // logged, and RunAsync retries on its next pass.
+                // A missing or rejected token asks the UI to log in. Any other failure is
+                // logged and ends the connection, so RunAsync retries on its next pass.
                 MessagingCenter.Send(_scannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
             }
            catch (Exception ex)
             {
                 SysLog.Write(SysLogSeverity.Error, $"StartConnection:{ex?.Message}");
+                if (!cancellationToken.IsCancellationRequested)
+                {
+                    await hubConnection.StopAsync();
+                }
             }
         }
 

@@ -35,8 +35,8 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         readonly TimeSpan DefaultSendTimeout = TimeSpan.FromSeconds(Settings.Current.SendTimeoutSeconds);
         readonly TimeSpan DefaultOpenTimeout = TimeSpan.FromSeconds(Settings.Current.OpenTimeoutSeconds);
         /// <summary>
-        /// Servers older than this version answer GetTodaysFlightsByULDNrAsync with an empty list
-        /// instead of being called.
+        /// Servers older than this version, or that send none, answer GetTodaysFlightsByULDNrAsync
+        /// with an empty list instead of being called.
         /// </summary>
         readonly static Version serverGetTodaysFlightsByULDNrMinimumVersion = new Version("1.0.3.0");
         readonly static Version serverDeleteLocationMinimumVersion = new Version("1.0.3.3");
@@ -74,12 +74,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<string[]> GetAllowedUsersAsync(string DevName, string Version, CancellationToken cancellationToken)
         {
-            // The wait sits inside the try, so if it is cancelled the finally still releases a
-            // lock this call never took, and the count rises above one.
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
                 // A new client and binding are built for every call, so a change to the server
                 // address takes effect on the next request.
@@ -99,10 +96,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task LoginAsync(string DeviceName, string DeviceVersion, string UserName, string Password, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 // The token returned by login replaces the one stored. The settings are fetched
@@ -149,9 +145,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task LogoutAsync(CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
                 _SecurityToken = "";
             }
             finally
@@ -175,10 +171,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         /// </summary>
         public async Task<BELVERIXFlightData[]> GetTodaysFlightsByTypeAsync(BELVERIXFlightTypeEnum? flightType, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 // The token field is passed by ref to both the begin and the end call, so a token
@@ -195,11 +190,10 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<BELVERIXFlightData[]> GetTodaysFlightsByULDNrAsync(BELVERIXFlightTypeEnum? flightType, string ULDNr, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
-                if (new Version(_scannerService.ServerVersion) < serverGetTodaysFlightsByULDNrMinimumVersion)
+                if (!Version.TryParse(_scannerService.ServerVersion, out var serverVersion) || serverVersion < serverGetTodaysFlightsByULDNrMinimumVersion)
                 {
                     //Server does not support method.
                     return new BELVERIXFlightData[0];
@@ -220,10 +214,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<BELVERIXBagData[]> GetBagsByFlightIdAsync(int flightId, long updateId, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 //Actual Bags
@@ -239,10 +232,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<BELVERIXLocationData[]> GetLocationsByFlightIdAsync(int flightId, long updateId, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 return await Task<BELVERIXLocationData[]>.Factory.FromAsync(
@@ -257,10 +249,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task UpdateLocationByFlightIdAsync(BELVERIXLocationData location, int flightId, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 await Task.Factory.FromAsync(
@@ -275,10 +266,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task DeleteLocationAsync(BELVERIXLocationData location, bool UnloadBags, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 await Task.Factory.FromAsync(
@@ -298,10 +288,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         /// </summary>
         public async Task<BELVERIXSettingData[]> GetSettingsAsync(CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 return await InternalGetSettingsAsync(client);
@@ -331,10 +320,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<BELVERIXBaggageSubTypeData[]> GetBaggageSubTypesAsync(string airline, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 return await Task<BELVERIXBaggageSubTypeData[]>.Factory.FromAsync(
@@ -354,10 +342,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
 
         public async Task<BELVERIXBagData> UpdateBagByFlightIdAsync(BELVERIXBagData bag, int flightId, CancellationToken cancellationToken)
         {
+            await _lock.WaitAsync(cancellationToken);
             try
             {
-                await _lock.WaitAsync(cancellationToken);
-
                 IScannerService client = GetScannerServiceClient();
 
                 return await Task<BELVERIXBagData>.Factory.FromAsync(

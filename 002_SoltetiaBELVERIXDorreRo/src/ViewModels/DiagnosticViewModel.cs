@@ -112,9 +112,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 RaisePropertyChanged(nameof(HeaderText));
                 return;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                HandleError(ex);
+                await CoreMethods.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
             }
             finally
             {

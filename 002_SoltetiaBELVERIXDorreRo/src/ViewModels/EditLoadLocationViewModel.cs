@@ -249,12 +249,12 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             protected set
             {
                 // A null initData reaches here when Init gets something that is not a
-                // BELVERIXLocationData, and ShallowCopy would then throw.
+                // BELVERIXLocationData, and leaves the page with no location.
                 _OldParameter = value;
                 // The page edits a shallow copy, and the object that was passed in is kept in
                 // _OldParameter so it only changes once a save succeeds. Cancel therefore discards
                 // edits without touching the caller's data.
-                _Parameter = value.ShallowCopy();
+                _Parameter = value?.ShallowCopy();
 
                 RaisePropertyChanged("Parameter");
                 UpdateDependentPropertys();
@@ -365,12 +365,12 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                     {
                         var locAndType = item.Split(new char[] { '/' });
                         BaggageTypeEnum bt = BaggageTypeEnum.None;
-                        if(locAndType.Length > 1)
+                        if(locAndType.Length > 1 && locAndType[1].Length > 0)
                         {
                             // Maps the letter after the slash to an enum value by its index in the
-                            // letter string plus one, so an unknown or empty letter gives index -1
-                            // and ends up as 0. For example "B/S" gives index 2 and so enum value
-                            // 3.
+                            // letter string plus one, so an unknown letter gives index -1 and ends
+                            // up as 0; an empty one is skipped and stays None. For example "B/S"
+                            // gives index 2 and so enum value 3.
                             bt = (BaggageTypeEnum)("MTSX".IndexOf(locAndType[1].ToUpper()) + 1);
                         }
                         ULDNrCtrlItems.Add(new LocationAndBaggageType() { Name = locAndType[0], BaggageType = bt });
@@ -548,9 +548,9 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                             {
                                 scanArray[i] = scanArray[i].Trim();
                                 // A sub-type scan is accepted only if it is in the list, or if the
-                                // field is locked. When it is locked the scanned value is taken
-                                // even if it is not listed.
-                                if(!IsBaggageSubTypeEditable || BaggageSubTypes.Contains(scanArray[i]))
+                                // field allows free entry. When it is locked to the list an
+                                // unlisted value is ignored.
+                                if(IsBaggageSubTypeEditable || BaggageSubTypes.Contains(scanArray[i]))
                                 SelectedBaggageSubType = scanArray[i];
                             }
                             break;

@@ -277,13 +277,14 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             }
             catch (AuthenticationException eLogin)
             {
-                // A login failure is forwarded as a message. All other exceptions are dropped
-                // without being shown.
+                // A login failure is forwarded as a message. All other exceptions are logged and
+                // shown as a flight-selection error.
                 Xamarin.Forms.MessagingCenter.Send<ITBRSScannerService>(BELVERIXScannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
             }
             catch (Exception e)
             {
-
+                HandleError(e);
+                await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strErrorSelectingFlight, AppResources.strOkButton);
             }
             finally
             {

@@ -263,8 +263,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             }
             catch (Exception e)
             {
-                // The alert is shown through a new, unattached page, not through CoreMethods.
-                await new ContentPage().DisplayAlert(AppResources.strErrorTitle,e.Message, AppResources.strOkButton);
+                await CoreMethods.DisplayAlert(AppResources.strErrorTitle,e.Message, AppResources.strOkButton);
             }
         }
        

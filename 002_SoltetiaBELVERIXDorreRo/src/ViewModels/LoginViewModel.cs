@@ -50,7 +50,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             {
                 ScanState = 0;
                 Message = "";
-                if (user == "#settings" && pw == "trsys")
+                if (user == "#settings" && pw == Settings.SettingsPassword)
                 {
                     await CoreMethods.PushPageModel<SettingsViewModel>(true);
                     UserName = "";

@@ -240,8 +240,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             {
                 MessagingCenter.Send<ITBRSScannerService>(this.BELVERIXScannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
             }
-            catch (Exception)
+            catch (Exception i)
             {
+                HandleError(i);
+                await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strErrorSelectingLocation, AppResources.strOkButton);
             }
         }
 

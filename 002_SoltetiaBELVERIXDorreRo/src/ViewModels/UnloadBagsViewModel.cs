@@ -181,7 +181,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             }
             catch (Exception ex)
             {
-                await new ContentPage().DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
+                await CoreMethods.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
             }
         }
 
@@ -207,7 +207,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 do
                 {
                     result = await BELVERIXScannerService.ProcessTag(ScanEntry,confirm);
-                    SysLog.Write(SysLogSeverity.Info, string.Format("Unload ProcessTag({0},{1}) result:{2}", ScanEntry, false, result.Result.ToString()));
+                    SysLog.Write(SysLogSeverity.Info, string.Format("Unload ProcessTag({0},{1}) result:{2}", ScanEntry, confirm, result.Result.ToString()));
 
                     if (result.Result == ProcessTagResultEnum.OkToUnload)
                     {

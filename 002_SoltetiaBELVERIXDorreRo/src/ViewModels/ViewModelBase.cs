@@ -72,7 +72,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 {
                     await CoreMethods.PushPageModel<CameraScannerViewModel>();
                 }
-                catch (Exception) { }
+                catch (Exception ex) { HandleError(ex); }
             }, (obj) => { return true; }, (ex) => { HandleError(ex); });
 
             DefineLocationsCommand = new AsyncCommand(() =>

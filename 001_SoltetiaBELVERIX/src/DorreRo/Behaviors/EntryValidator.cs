@@ -76,21 +76,22 @@ namespace Soltetia.BELVERIX.DorreRo.Behaviors
         Regex _RegEx;
         void HandleTextChanged(object sender, TextChangedEventArgs e)
         {
-            //if there is a maxlength defined - then truncate the string
-            if (MaxLength > 0 && e.NewTextValue.Length >= MaxLength)
+            //if there is a maxlength defined - then truncate the string; no text counts as empty
+            var text = e.NewTextValue ?? "";
+            if (MaxLength > 0 && text.Length >= MaxLength)
             {
-                ((Entry)sender).Text = e.NewTextValue.Substring(0, MaxLength);
+                text = text.Substring(0, MaxLength);
+                ((Entry)sender).Text = text;
             }
 
-            //compile the regex if not yet done
-            if (!string.IsNullOrEmpty(RegEx) && _RegEx == null)
+            //compile the regex if not yet done, or again if the pattern has changed
+            if (_RegEx?.ToString() != RegEx)
             {
-                _RegEx = new Regex(RegEx);
+                _RegEx = string.IsNullOrEmpty(RegEx) ? null : new Regex(RegEx);
             }
 
-            // The check runs on NewTextValue, not on the truncated text, and the event raised by
-            // the truncation checks it again.
-            IsValid = (_RegEx == null || _RegEx.IsMatch(e.NewTextValue));
+            // The check runs on the truncated text.
+            IsValid = (_RegEx == null || _RegEx.IsMatch(text));
 
             ((Entry)sender).TextColor = IsValid ? Color.Default : Color.Red;
         }

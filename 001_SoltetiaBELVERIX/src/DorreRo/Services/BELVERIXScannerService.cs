@@ -150,7 +150,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             static Version serverNonfatalExceptionsVersion = new Version("1.0.1.2");
             public bool IsFatalFaultException(FaultException faultex)
             {
-                if (faultex.Code.Name == "Server.Exception" && new Version(scannerService.ServerVersion) < serverNonfatalExceptionsVersion)
+                if (faultex.Code.Name == "Server.Exception" && (!System.Version.TryParse(scannerService.ServerVersion, out var serverVersion) || serverVersion < serverNonfatalExceptionsVersion))
                 {
                     return false;
                 }
@@ -853,14 +853,15 @@ namespace Soltetia.BELVERIX.DorreRo.Services
                 }
             }
             NotifyOfPropertyChange(() => IsEditLocationsAllowed);
+            NotifyOfPropertyChange(() => IsDeleteLocationsAllowed);
         }
         #endregion
 
         #region ServerSettings - various settings in the Database, including those from Sitatex to determine how to use the system.
 
         /// <summary>
-        /// ServerVersion may be an empty string, and new Version throws on it; every version
-        /// comparison depends on GetSettings having been loaded.
+        /// ServerVersion may be an empty string, which the version comparisons take as older than
+        /// any version; every version comparison depends on GetSettings having been loaded.
         /// </summary>
         NameValueCollection ServerSettings = new NameValueCollection();
 
@@ -1521,7 +1522,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         {
             // Older servers don't have this operation, so an empty result is returned instead of
             // calling it.
-            if (LegacyServer && new Version(ServerVersion) < serverGetTodaysFlightsByULDNrMinimumVersion)
+            if (LegacyServer && (!System.Version.TryParse(ServerVersion, out var serverVersion) || serverVersion < serverGetTodaysFlightsByULDNrMinimumVersion))
             {   // Dont call the Interface, it will crash if the server is not updated to the latest dlls.
                 return Task.FromResult<BELVERIXFlightData[]>(new BELVERIXFlightData[0]);
             }
@@ -1564,7 +1565,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             try
             {
                 IsBusy = true;
-                if (LegacyServer && new Version(ServerVersion) < serverDeleteLocationMinimumVersion)
+                if (LegacyServer && (!System.Version.TryParse(ServerVersion, out var serverVersion) || serverVersion < serverDeleteLocationMinimumVersion))
                 {
                     throw new ScannerServiceException((String.Format(AppResources.fmtServerVersion, serverDeleteLocationMinimumVersion)));
                 }

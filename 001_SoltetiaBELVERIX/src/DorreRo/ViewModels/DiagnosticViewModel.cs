@@ -84,9 +84,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 }
                 NotifyOfPropertyChange(() => HeaderText);
             }
-            catch
+            catch (System.Exception ex)
             {
-
+                SysLog.Write(SysLogSeverity.Error, string.Format("{0}.LoadMessageQueues: {1}", GetType().Name, ex.Message));
+                await NavigationService.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
             }
             finally
             {

@@ -29,13 +29,14 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             base.OnActivate();
             try
             {
-                // async void: any error from activating the flight is swallowed, and the page
-                // shows the flight without it active.
+                // async void: any error from activating the flight is logged and shown here, as
+                // nothing awaits this method.
                 await BELVERIXScannerService.ActivateFlight(Parameter);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // ignored
+                SysLog.Write(SysLogSeverity.Error, string.Format("{0}.OnActivate: {1}", GetType().Name, ex.Message));
+                await NavigationService.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
             }
 
         }

@@ -144,8 +144,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        SysLog.Write(SysLogSeverity.Error, string.Format("{0}.ScanData: {1}", GetType().Name, ex.Message));
+                        await NavigationService.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
                     }
                 });
             }

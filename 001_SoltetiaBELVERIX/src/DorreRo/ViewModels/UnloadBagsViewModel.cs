@@ -219,7 +219,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             }
             catch (Exception ex)
             {
-                await new ContentPage().DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
+                await NavigationService.DisplayAlert(AppResources.strErrorTitle, ex.Message, AppResources.strOkButton);
             }
         }
 
@@ -256,8 +256,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 do
                 {
                     result = await this.BELVERIXScannerService.ProcessTag(ScanEntry, confirm);
-                    // The logged confirm flag is always false, whatever was actually sent.
-                    SysLog.Write(SysLogSeverity.Info, string.Format("Unload ProcessTag({0},{1}) result:{2}", ScanEntry, false, result.Result.ToString()));
+                    SysLog.Write(SysLogSeverity.Info, string.Format("Unload ProcessTag({0},{1}) result:{2}", ScanEntry, confirm, result.Result.ToString()));
 
                     if (result.Result == ProcessTagResultEnum.OkToUnload)
                     {

@@ -52,9 +52,6 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             SysLog.Write(SysLogSeverity.Info, string.Format("{0} Constructed", GetType().Name));
             this._NavigationService = navigationService;
             this._BELVERIXScannerService = scannerService;
-            // The subscription keeps this view model alive for as long as the service lives.
-            // Removing it in the finalizer therefore only runs if the service is released first.
-            this.BELVERIXScannerService.PropertyChanged += BELVERIXScannerService_PropertyChanged;
             BuildCommands();
         }
         ~ViewModelBase()
@@ -93,7 +90,10 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 {
                     await this.NavigationService.NavigateToViewModelAsync<CameraScannerViewModel>(null);
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    SysLog.Write(SysLogSeverity.Error, string.Format("{0}.CameraScan: {1}", GetType().Name, ex.Message));
+                }
             }, () => { return true; });
 
             this.DefineLocationsCommand = new Command(
@@ -114,6 +114,9 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         protected override void OnActivate()
         {
             SysLog.Write(SysLogSeverity.Info, string.Format("{0}.OnActivate", GetType().Name));
+            // Subscribed only while active and removed in OnDeactivate, so the long-lived service
+            // does not keep this view model alive.
+            this.BELVERIXScannerService.PropertyChanged += BELVERIXScannerService_PropertyChanged;
 
             // A login demand from the service opens the login screen, unless the screen is already
             // Login, Settings or About. This avoids a loop and lets those screens work without a
@@ -132,6 +135,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
 
 
             ((Command)this.SettingsCommand).ChangeCanExecute();
+            ((Command)this.LogoutCommand).ChangeCanExecute();
 
             base.OnActivate();
         }
@@ -150,6 +154,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         {
             SysLog.Write(SysLogSeverity.Info, string.Format("{0}.OnDeactivate", GetType().Name));
             MessagingCenter.Unsubscribe<ITBRSScannerService>(this, ITBRSScannerServiceMessages.MustLogin.ToString());
+            this.BELVERIXScannerService.PropertyChanged -= BELVERIXScannerService_PropertyChanged;
 
             base.OnDeactivate(close);
         }
