@@ -13,9 +13,9 @@ namespace Soltetia.BELVERIX.DorreRo.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int? logLevel = value as int?;
-            int level = int.Parse((string)parameter);
-            return logLevel.GetValueOrDefault() == level;
+            int? intValue = value as int?;
+            int parameterValue = int.Parse((string)parameter);
+            return intValue.GetValueOrDefault() == parameterValue;
        }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -13,7 +13,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
        public ICommand ScanResultCommand => new AsyncCommand<Result?>(
                    (obj) => MainThread.InvokeOnMainThreadAsync(async () =>
                   {
-                      await eh(obj);
+                      await HandleScanResultAsync(obj);
 
                   }),
                    (obj) => true,
@@ -23,7 +23,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         /// Pops the scanner page before publishing, so subscribers handle the barcode text with the
         /// camera page already gone.
         /// </summary>
-        async Task eh(Result? obj)
+        async Task HandleScanResultAsync(Result? obj)
         {
             await CoreMethods.PopPageModel();
             MessagingCenter.Send<IBarcodeDatasource, string>(this, IBarcodeDatasourceMessages.ScanData.ToString(), obj.Text);

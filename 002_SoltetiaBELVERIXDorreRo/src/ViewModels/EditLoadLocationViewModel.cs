@@ -508,7 +508,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                             {
                                 // Values that are not numbers or lie outside the short range
                                 // become null rather than failing the scan.
-                                Parameter.MaxCount = TryParseNullableInt(scanArray[i].Trim());
+                                Parameter.MaxCount = TryParseNullableShort(scanArray[i].Trim());
                                 Parameter.RaisePropertyChangedEvent("MaxCount");
                             }
                             break;
@@ -517,7 +517,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                         case 4:
                             if (scanArray[i].Length > 0)
                             {
-                                Parameter.MaxWeight = TryParseNullableInt(scanArray[i].Trim());
+                                Parameter.MaxWeight = TryParseNullableShort(scanArray[i].Trim());
                                 Parameter.RaisePropertyChangedEvent("MaxWeight");
                             }
                             break;
@@ -526,12 +526,12 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                         case 5:
                             if (scanArray[i].Length > 0)
                             {
-                                BaggageTypeEnum utilityType;
-                                if (Enum.TryParse<BaggageTypeEnum>(scanArray[i].Trim(), out utilityType))
+                                BaggageTypeEnum baggageType;
+                                if (Enum.TryParse<BaggageTypeEnum>(scanArray[i].Trim(), out baggageType))
                                 {
                                     foreach (var item in BaggageTypes)
                                     {
-                                        if (item.Value == utilityType)
+                                        if (item.Value == baggageType)
                                         {
                                             SelectedBaggageType = item;
                                             break;
@@ -593,7 +593,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         /// <summary>
         /// Returns null when the text is not a valid 16-bit integer, for example "40000" or "abc".
         /// </summary>
-        private short? TryParseNullableInt(string v)
+        private short? TryParseNullableShort(string v)
         {
             short i;
             if (short.TryParse(v, out i))

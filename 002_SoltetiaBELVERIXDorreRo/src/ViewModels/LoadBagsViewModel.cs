@@ -236,7 +236,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
         {
             try
             {
-                int tagNotAllowedMilliSec = 0;
+                int resultHighLightTimeMs = 0;
                 try
                 {
                     // A scan arriving while another is still processing skips ProcessTag. The
@@ -246,7 +246,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                         // Single-character input is ignored.
                         if (Scan!=null && Scan.Length > 1)
                         {
-                            tagNotAllowedMilliSec = await ProcessTag(Scan);
+                            resultHighLightTimeMs = await ProcessTag(Scan);
                         }
                     }
                 }
@@ -256,9 +256,9 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                 }
                 // The clear delay runs after the busy counter is released, so a new scan can be
                 // processed while the old result is still shown.
-                if (tagNotAllowedMilliSec != 0)
+                if (resultHighLightTimeMs != 0)
                 {
-                    await ClearResults(tagNotAllowedMilliSec);
+                    await ClearResults(resultHighLightTimeMs);
                 }
             }
             catch (Exception e)

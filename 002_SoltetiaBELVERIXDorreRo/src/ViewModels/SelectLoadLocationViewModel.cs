@@ -163,9 +163,9 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             {
                 MessagingCenter.Send<ITBRSScannerService>(this.BELVERIXScannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
             }
-            catch (Exception i)
+            catch (Exception ex)
             {
-                SysLog.Write(SysLogSeverity.Error, $"{this.GetType().Name}.HandleError: {i.Message}");//log errors
+                SysLog.Write(SysLogSeverity.Error, $"{this.GetType().Name}.HandleError: {ex.Message}");//log errors
                 await CoreMethods.DisplayAlert(AppResources.strErrorTitle,
                     AppResources.strErrorSelectingLocation,
                     AppResources.strOkButton);
@@ -240,9 +240,9 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
             {
                 MessagingCenter.Send<ITBRSScannerService>(this.BELVERIXScannerService, ITBRSScannerServiceMessages.MustLogin.ToString());
             }
-            catch (Exception i)
+            catch (Exception ex)
             {
-                HandleError(i);
+                HandleError(ex);
                 await CoreMethods.DisplayAlert(AppResources.strErrorTitle, AppResources.strErrorSelectingLocation, AppResources.strOkButton);
             }
         }
