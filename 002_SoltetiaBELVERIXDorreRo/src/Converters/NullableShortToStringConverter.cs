@@ -23,7 +23,6 @@ namespace Soltetia.BELVERIX.DorreRo.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            short? p = null;
             var v = value as string;
             // Empty, unparsable or out-of-range text, such as "40000", gives null.
             if(!string.IsNullOrEmpty(v))
@@ -33,7 +32,7 @@ namespace Soltetia.BELVERIX.DorreRo.Converters
                     return retv;
                 }
             } 
-            return p;
+            return null;
         }
     }
 }

@@ -258,7 +258,6 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
 
         private async Task DoCloseCheck(Action<bool> callback)
         {
-            var page = new ContentPage();
             var result = await CoreMethods.DisplayAlert(
                 title: "Unsaved data",
                 message: "You have unsaved data. Are you sure " +
