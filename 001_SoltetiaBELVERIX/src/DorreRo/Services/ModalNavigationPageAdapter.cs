@@ -85,9 +85,9 @@ namespace Soltetia.BELVERIX.DorreRo.Services
             if (view == null)
                 return;
 
-            var deactivatableViewModel = view.BindingContext as IActivate;
-            if (deactivatableViewModel != null)
-                deactivatableViewModel.Activate();
+            var activatableViewModel = view.BindingContext as IActivate;
+            if (activatableViewModel != null)
+                activatableViewModel.Activate();
         }
     }
 }

@@ -387,14 +387,14 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
                                         // A non-numeric value, or one outside the short range,
                                         // clears the field to null instead of keeping the old
                                         // value.
-                                        Parameter.MaxCount = TryParseNullableInt(parts[i].Trim());
+                                        Parameter.MaxCount = TryParseNullableShort(parts[i].Trim());
                                         Parameter.RaisePropertyChangedEvent(nameof(BELVERIXLocationData.MaxCount));
                                     }
                                     break;
                                 case 4: // max weight
                                     if (parts[i].Length > 0)
                                     {
-                                        Parameter.MaxWeight = TryParseNullableInt(parts[i].Trim());
+                                        Parameter.MaxWeight = TryParseNullableShort(parts[i].Trim());
                                         Parameter.RaisePropertyChangedEvent(nameof(BELVERIXLocationData.MaxWeight));
                                     }
                                     break;
@@ -456,7 +456,7 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
 
         }
 
-        private short? TryParseNullableInt(string v)
+        private short? TryParseNullableShort(string v)
         {
             short r;
             if (short.TryParse(v, out r))
