@@ -22,7 +22,6 @@ namespace Soltetia.BELVERIX.DorreRo.Converters {
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            short? convertedValue = null;
             string strValue = value as string;
             if (!String.IsNullOrEmpty(strValue))
             {
@@ -33,7 +32,7 @@ namespace Soltetia.BELVERIX.DorreRo.Converters {
                     return num;
                 }
             }
-            return convertedValue;
+            return null;
         }
 
     }

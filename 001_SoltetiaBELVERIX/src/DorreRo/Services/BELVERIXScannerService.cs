@@ -60,7 +60,7 @@ namespace Soltetia.BELVERIX.DorreRo.Services
         {
             get
             {
-                return ((Uri)HostUri).ToString().Replace(ScannerServicePath, wwwServicePath);
+                return HostUri.ToString().Replace(ScannerServicePath, wwwServicePath);
             }
         }
 

@@ -193,8 +193,6 @@ namespace Soltetia.BELVERIX.DorreRo.ViewModels
 
         private async Task DoCloseCheck(Action<bool> callback)
         {
-            ContentPage page = new ContentPage();
-
             var result = await NavigationService.DisplayAlert("Unsaved data", "You have unsaved data. Are you sure you want to close this screen? All changes will be lost.", "OK", "Cancel");
             callback(result);
 
