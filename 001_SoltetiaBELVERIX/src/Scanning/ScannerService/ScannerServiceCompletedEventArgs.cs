@@ -1,5 +1,5 @@
 // The completed-event arguments that ScannerServiceClient raises; the generator writes them beside
-// the client, and the first commit lacks them. Nothing reads their results, so they keep none.
+// the client. Nothing reads their results, so they keep none.
 namespace Scanning.ScannerService {
 
     public class LoginCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
